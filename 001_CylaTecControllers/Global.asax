@@ -1,0 +1,1 @@
+<%@ Application Inherits="CylaTec.MvcApplication" Language="C#" %>
