@@ -157,12 +157,15 @@ CREATE TABLE GameRound (
 
 DELIMITER //
 -- Lists that the site sends as one string (tee boxes joined by '#', targets by ','):
--- the number of items, and item N (from 1) trimmed, or '' past the end.
+-- the number of items, item N (from 1) trimmed or '' past the end, and item N as a number (NULL when empty).
 CREATE FUNCTION fn_ListCount(Items MEDIUMTEXT, Sep VARCHAR(1)) RETURNS INT DETERMINISTIC
   RETURN IF(IFNULL(Items, '') = '', 0, CHAR_LENGTH(Items) - CHAR_LENGTH(REPLACE(Items, Sep, '')) + 1) //
 
 CREATE FUNCTION fn_ListItem(Items MEDIUMTEXT, Sep VARCHAR(1), N INT) RETURNS MEDIUMTEXT DETERMINISTIC
   RETURN IF(N > fn_ListCount(Items, Sep), '', TRIM(SUBSTRING_INDEX(SUBSTRING_INDEX(Items, Sep, N), Sep, -1))) //
+
+CREATE FUNCTION fn_ListNumber(Items MEDIUMTEXT, Sep VARCHAR(1), N INT) RETURNS DECIMAL(20,8) DETERMINISTIC
+  RETURN CAST(NULLIF(fn_ListItem(Items, Sep, N), '') AS DECIMAL(20,8)) //
 
 -- The AdminInfo row of an active admin whose email and password match; no row otherwise.
 CREATE PROCEDURE usp_Login(IN Email VARCHAR(100), IN Password VARCHAR(100))

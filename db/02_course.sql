@@ -40,8 +40,7 @@ BEGIN
     IF Box <> '' THEN
       INSERT INTO Teebox (CourseID, Name, Color, Yardage, Rating, Slope)
       VALUES (CourseId, fn_ListItem(Box, ',', 1), fn_ListItem(Box, ',', 2),
-              CAST(fn_ListItem(Box, ',', 3) AS SIGNED), CAST(fn_ListItem(Box, ',', 4) AS DECIMAL(5,1)),
-              CAST(fn_ListItem(Box, ',', 5) AS SIGNED));
+              fn_ListNumber(Box, ',', 3), fn_ListNumber(Box, ',', 4), fn_ListNumber(Box, ',', 5));
     END IF;
     SET i = i + 1;
   END WHILE;
