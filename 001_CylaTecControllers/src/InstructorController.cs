@@ -78,7 +78,10 @@ namespace CylaTec.Controllers
 
         public ActionResult Details(int id)
         {
-            return View();
+            using (BLInstructorInfo blInstructorInfo = new BLInstructorInfo())
+            {
+                return View(blInstructorInfo.GetInstructor(new InstrcutorInfo { ID = id }));
+            }
         }
 
         //
