@@ -110,7 +110,7 @@ namespace CylaTec.Tests
             Site site = Site.LoggedIn();
             string name = Unique("Gum");
             long id = CreateCourse(site, name);
-            var response = site.Get("Course/Delete/" + id);
+            var response = site.PostFromPage("Course", "Course/Delete/" + id);
             Assert.Equal("Course deleted successfully !", response.Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(name, site.Page("Course"));
         }
@@ -137,7 +137,7 @@ namespace CylaTec.Tests
                 Assert.True(courses.CheckCourseAvailability(new CourseInfo { Name = name, Address = name + " Road" }));
                 Assert.False(courses.CheckCourseAvailability(new CourseInfo { Name = name, Address = "Elsewhere" }));
                 Assert.True(id > 0);
-                Assert.ThrowsAny<Exception>(() => courses.GetCourseIdByUrl("no-such-url"));
+                Assert.Equal(0, courses.GetCourseIdByUrl("no-such-url"));
             }
         }
     }

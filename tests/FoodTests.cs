@@ -64,7 +64,7 @@ namespace CylaTec.Tests
                 Assert.Equal(second, edited.CourseID);
                 Assert.Equal("<h1>Menu</h1>", edited.RawHtml);
             }
-            Assert.Equal("Food order deleted successfully !", site.Page("Food/Delete/" + food.ID));
+            Assert.Equal("Food order deleted successfully !", site.PostFromPage("Food", "Food/Delete/" + food.ID).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(title, site.Page("Food"));
         }
     }

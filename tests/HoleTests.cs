@@ -64,6 +64,22 @@ namespace CylaTec.Tests
         }
 
         [Fact]
+        public void CreateRefusesAnImageOfAnotherTypeAndSavesNothing()
+        {
+            Site site = Site.LoggedIn();
+            long courseId = CourseTests.CreateCourse(site, "Hole" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(courseId.ToString()), "CourseId");
+            form.Add(new StringContent("1"), "HoleNo");
+            form.Add(new ByteArrayContent(Image), "image", "hole.aspx");
+            form.Add(new ByteArrayContent(new byte[0]), "video", "\"\"");
+            var response = site.Post("HoleInfo/Create", form);
+            Assert.Null(Site.Location(response));
+            Assert.Contains("Unable to save the hole info.", response.Content.ReadAsStringAsync().Result);
+            Assert.Null(Hole(courseId, 1));
+        }
+
+        [Fact]
         public void EditUpdatesListedTargetsAddsThoseWithoutIdAndDropsTheRest()
         {
             Site site = Site.LoggedIn();
@@ -94,14 +110,16 @@ namespace CylaTec.Tests
             Site site = Site.LoggedIn();
             long courseId;
             HoleInfo hole = CreateHole(site, out courseId);
-            Assert.Equal("Image deleted successfully !", site.Page("HoleInfo/DeleteImage?id=" + hole.ID + "&imageUrl=" + WebUtility.UrlEncode(hole.ImageUrl)));
-            Assert.Equal("Video deleted successfully !", site.Page("HoleInfo/DeleteVideo?id=" + hole.ID + "&videoUrl=" + WebUtility.UrlEncode(hole.VideoUrl)));
+            string edit = "HoleInfo/Edit?id=" + hole.ID + "&courseId=" + courseId;
+            Assert.Equal("Image deleted successfully !", site.PostFromPage(edit, "HoleInfo/DeleteImage", "id", hole.ID.ToString(), "imageUrl", hole.ImageUrl).Content.ReadAsStringAsync().Result);
+            Assert.Equal("Video deleted successfully !", site.PostFromPage(edit, "HoleInfo/DeleteVideo", "id", hole.ID.ToString(), "videoUrl", hole.VideoUrl).Content.ReadAsStringAsync().Result);
             HoleInfo after = Hole(courseId, 1);
             Assert.True(string.IsNullOrEmpty(after.ImageUrl));
             Assert.True(string.IsNullOrEmpty(after.VideoUrl));
             Assert.Equal(HttpStatusCode.NotFound, site.Get(hole.ImageUrl).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, site.Get(hole.VideoUrl).StatusCode);
-            Assert.Equal("Hole info deleted successfully !", site.Page("HoleInfo/Delete/" + hole.ID));
+            string list = "HoleInfo/PartialList?courseId=" + courseId + "&pageNumber=1";
+            Assert.Equal("Hole info deleted successfully !", site.PostFromPage(list, "HoleInfo/Delete/" + hole.ID).Content.ReadAsStringAsync().Result);
             Assert.Null(Hole(courseId, 1));
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using CylaTec.BusinessLogic;
 using CylaTec.Model;
 using Xunit;
@@ -67,8 +68,30 @@ namespace CylaTec.Tests
                 Assert.Equal("555-0199", edited.ContactNo);
                 Assert.Equal(second, edited.CourseID);
             }
-            Assert.Equal("Instructor deleted successfully !", site.Page("Instructor/Delete/" + instructor.ID));
+            Assert.NotEqual(HttpStatusCode.OK, site.Get("Instructor/Delete/" + instructor.ID).StatusCode);
+            Assert.NotEqual(HttpStatusCode.OK, site.Post("Instructor/Delete/" + instructor.ID).StatusCode);
+            using (var instructors = new BLInstructorInfo())
+            {
+                Assert.NotNull(instructors.GetInstructor(new InstrcutorInfo { ID = instructor.ID }));
+            }
+            Assert.Equal("Instructor deleted successfully !", site.PostFromPage("Instructor", "Instructor/Delete/" + instructor.ID).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(instructor.Name, site.Page("Instructor"));
+        }
+
+        [Fact]
+        public void OneBusinessObjectSavesMoreTimesThanThePoolHasConnections()
+        {
+            Site site = Site.LoggedIn();
+            long courseId;
+            InstrcutorInfo instructor = Create(site, out courseId);
+            using (var instructors = new BLInstructorInfo())
+            {
+                for (int i = 0; i < 110; i++)
+                {
+                    instructors.UpdateInstructor(instructor);
+                }
+                instructors.DeleteInstructorDetail(instructor.ID);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using CylaTec.BusinessLogic;
 using CylaTec.Model;
 using Xunit;
@@ -64,7 +65,13 @@ namespace CylaTec.Tests
                 Assert.Equal(second, edited.CourseID);
                 Assert.Equal("<h1>Menu</h1>", edited.RawHtml);
             }
-            Assert.Equal("Promo message deleted successfully !", site.Page("PromoMessage/Delete/" + message.ID));
+            Assert.NotEqual(HttpStatusCode.OK, site.Get("PromoMessage/Delete/" + message.ID).StatusCode);
+            Assert.NotEqual(HttpStatusCode.OK, site.Post("PromoMessage/Delete/" + message.ID).StatusCode);
+            using (var messages = new BLPromoMessage())
+            {
+                Assert.Equal(title + "X", messages.GetPromoMessage(message.ID).Title);
+            }
+            Assert.Equal("Promo message deleted successfully !", site.PostFromPage("PromoMessage", "PromoMessage/Delete/" + message.ID).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(title, site.Page("PromoMessage"));
         }
     }

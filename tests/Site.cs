@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Linq;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 
 namespace CylaTec.Tests
 {
@@ -51,6 +53,14 @@ namespace CylaTec.Tests
                 pairs.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
             }
             return client.PostAsync(path, new FormUrlEncodedContent(pairs)).Result;
+        }
+
+        /// <summary>Posts a form with the anti-forgery token of formPage, as that page's button does.</summary>
+        public HttpResponseMessage PostFromPage(string formPage, string path, params string[] fields)
+        {
+            string token = Regex.Match(Page(formPage), "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            Xunit.Assert.NotEqual(string.Empty, token);
+            return Post(path, fields.Concat(new[] { "__RequestVerificationToken", token }).ToArray());
         }
 
         public HttpResponseMessage Post(string path, HttpContent content)

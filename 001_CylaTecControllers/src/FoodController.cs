@@ -195,6 +195,8 @@ namespace CylaTec.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(long id)
         {
             try

@@ -16,6 +16,9 @@ namespace CylaTec.Controllers
     [CylaTec.Filters.AdminLogin]
     public class HoleInfoController : Controller
     {
+        private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+        private static readonly string[] VideoExtensions = { ".mp4", ".webm", ".ogv", ".mov" };
+
         /// <summary>
         /// View page
         /// </summary>
@@ -41,7 +44,7 @@ namespace CylaTec.Controllers
             }
             catch (Exception)
             {
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -193,12 +196,12 @@ namespace CylaTec.Controllers
 
                 if (Request.Files.Count > 0 && Request.Files[0].ContentLength>0)
                 {
-                    sImageUrl = "Content/hole-images/#" + Path.GetExtension(Request.Files[0].FileName);
+                    sImageUrl = "Content/hole-images/#" + GetExtension(Request.Files[0], ImageExtensions);
                 }
 
                 if (Request.Files[1].ContentLength > 0)
                 {
-                    sVideoUrl = "Content/hole-videos/#" + Path.GetExtension(Request.Files[1].FileName);
+                    sVideoUrl = "Content/hole-videos/#" + GetExtension(Request.Files[1], VideoExtensions);
                 }
 
                 objCreateHoleInfo.ImageUrl = sImageUrl;
@@ -222,13 +225,13 @@ namespace CylaTec.Controllers
                     long hole_ID= objBlHoleInfo.CreateNewHole(objCreateHoleInfo);
                     if (Request.Files.Count > 0 && Request.Files[0].ContentLength > 0)
                     {
-                        sImageUrl = "Content/hole-images/" + hole_ID + Path.GetExtension(Request.Files[0].FileName);
+                        sImageUrl = "Content/hole-images/" + hole_ID + GetExtension(Request.Files[0], ImageExtensions);
                         Request.Files[0].SaveAs(Server.MapPath("~/" + sImageUrl));
                     }
 
                     if (Request.Files[1].ContentLength > 0)
                     {
-                        sVideoUrl = "Content/hole-videos/" + hole_ID + Path.GetExtension(Request.Files[1].FileName);
+                        sVideoUrl = "Content/hole-videos/" + hole_ID + GetExtension(Request.Files[1], VideoExtensions);
                         Request.Files[1].SaveAs(Server.MapPath("~/" + sVideoUrl));
                     }
 
@@ -238,8 +241,10 @@ namespace CylaTec.Controllers
                 TempData["Success"] = "Hole info created successfully.";
                 return Redirect("~/HoleInfo/Create");
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the hole info.";
                 ViewBag.Url = "HoleInfo";
                 return View("ClosePopup");
             }
@@ -364,7 +369,7 @@ namespace CylaTec.Controllers
 
                 if (Request.Files.Count > 0 && Request.Files[0].ContentLength > 0)
                 {
-                    sImageURL = "Content/hole-images/" + courseId + Path.GetExtension(Request.Files[0].FileName);
+                    sImageURL = "Content/hole-images/" + courseId + GetExtension(Request.Files[0], ImageExtensions);
                     Request.Files[0].SaveAs(Server.MapPath("~/" + sImageURL));
                 }
                 else
@@ -374,7 +379,7 @@ namespace CylaTec.Controllers
 
                 if (Request.Files[1].ContentLength > 0)
                 {
-                    sVideoUrl = "Content/hole-videos/" + courseId + Path.GetExtension(Request.Files[1].FileName);
+                    sVideoUrl = "Content/hole-videos/" + courseId + GetExtension(Request.Files[1], VideoExtensions);
                     Request.Files[1].SaveAs(Server.MapPath("~/" + sVideoUrl));
                 }
                 else
@@ -439,8 +444,10 @@ namespace CylaTec.Controllers
                 TempData["Success"] = "Hole info updated successfully.";
                 return Redirect("~/HoleInfo/Edit?id=" + id + "&courseId=" + holeCourseId + "");
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the hole info.";
                 ViewBag.Url = "HoleInfo";
                 return View("ClosePopup");
             }
@@ -451,6 +458,8 @@ namespace CylaTec.Controllers
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             try
@@ -473,6 +482,8 @@ namespace CylaTec.Controllers
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteImage(int id, string imageUrl)
         {
             try
@@ -503,6 +514,8 @@ namespace CylaTec.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteVideo(int id, string videoUrl)
         {
             try
@@ -531,6 +544,19 @@ namespace CylaTec.Controllers
                 Response.StatusCode = 500; //Error display from js
                 return Content("Internal server error !");
             }
+        }
+
+        /// <summary>
+        /// Extension of an uploaded image or video; any other type is refused before anything is saved.
+        /// </summary>
+        private static string GetExtension(HttpPostedFileBase file, string[] allowed)
+        {
+            string sExtension = Path.GetExtension(file.FileName);
+            if (!allowed.Contains(sExtension, StringComparer.OrdinalIgnoreCase))
+            {
+                throw new InvalidOperationException("File type not allowed: " + sExtension);
+            }
+            return sExtension;
         }
 
         private bool IsInFolder(string filePath, string folder)
@@ -568,7 +594,9 @@ namespace CylaTec.Controllers
                 }
 
                 List<JsonUploadHole> objHoleList = new List<JsonUploadHole>();
-                objHoleList = JsonConvert.DeserializeObject<List<JsonUploadHole>>(System.IO.File.ReadAllText(Server.MapPath(sFilePath)));
+                string sJson = System.IO.File.ReadAllText(Server.MapPath(sFilePath));
+                System.IO.File.Delete(Server.MapPath(sFilePath));
+                objHoleList = JsonConvert.DeserializeObject<List<JsonUploadHole>>(sJson);
 
                 using (BLHoleInfo objBlHoleInfo=new BLHoleInfo())
                 {

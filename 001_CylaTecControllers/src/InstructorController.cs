@@ -113,8 +113,10 @@ namespace CylaTec.Controllers
 
                 return Redirect("~/Instructor/Create");
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the instructor.";
                 ViewBag.Url = "Instructor";
                 return View("ClosePopup");
             }
@@ -156,15 +158,19 @@ namespace CylaTec.Controllers
                 TempData["Success"] = "Instructor updated Successfully!";
                 return Redirect("~/Instructor/Edit/" + modelData.ID);
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the instructor.";
                 ViewBag.Url = "Instructor";
                 return View("ClosePopup");
             }
         }
 
         //
-        // GET: /Instructor/Delete/5
+        // POST: /Instructor/Delete/5
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(long id)
         {
             try

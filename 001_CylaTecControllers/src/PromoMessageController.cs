@@ -116,8 +116,10 @@ namespace CylaTec.Controllers
                 TempData["Success"] = "Promo message created successfully.";
                 return Redirect("~/PromoMessage/Create");
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the promo message.";
                 ViewBag.Url = "PromoMessage";
                 return View("ClosePopup");
             }
@@ -153,13 +155,17 @@ namespace CylaTec.Controllers
                 TempData["Success"] = "Promo message updated successfully.";       
                 return Redirect("~/PromoMessage/Edit/" + modelData.ID);
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.LogManagerInstanse.WriteErrorLog(ex);
+                ViewBag.Error = "Unable to save the promo message.";
                 ViewBag.Url = "PromoMessage";
                 return View("ClosePopup");
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(long id)
         {
             try

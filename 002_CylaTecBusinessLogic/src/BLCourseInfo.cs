@@ -39,10 +39,10 @@ namespace CylaTec.BusinessLogic
             {
                 objStringBuilder.AppendLine("Entered In: CheckCourseAvailability() method on BLCourseInfo.");
                 objParamList = new List<CommandParameters>();
-                // Name and address are each sent as strings of up to 100 characters, which is
-                // shorter than the 250 that AddNewCourse allows for the address.
+                // The name is sent as a string of up to 100 characters and the address up to the
+                // 250 that AddNewCourse allows for it.
                 objParamList.Add(new CommandParameters(DbType.String, "@Name", course.Name, ParameterDirection.Input, 100));
-                objParamList.Add(new CommandParameters(DbType.String, "@Address", course.Address, ParameterDirection.Input, 100));
+                objParamList.Add(new CommandParameters(DbType.String, "@Address", course.Address, ParameterDirection.Input, 250));
                 // The cast to bool throws if the procedure returns null or a non-bit value, so the
                 // procedure must always return one row with one bit column.
                 isExists = (bool)objDataOperation.ExecuteScalar("usp_Check_AvailabilityForCourse", objParamList);
@@ -248,9 +248,9 @@ namespace CylaTec.BusinessLogic
                 objStringBuilder.AppendLine("Entered In: GetCourseIdByUrl() method on BLCourseInfo.");
                 objParamList = new List<CommandParameters>();
                 objParamList.Add(new CommandParameters(DbType.String, "@URL", url, ParameterDirection.Input, 100));
-                // Unboxing to long needs the procedure to return a bigint. A null or DBNull
-                // result, as for an unknown address, throws instead of returning 0.
-                result = (long)objDataOperation.ExecuteScalar("usp_Get_CourseIdByUrl", objParamList);
+                // The procedure returns a bigint. A null or DBNull result, as for an unknown
+                // address, gives 0.
+                result = (objDataOperation.ExecuteScalar("usp_Get_CourseIdByUrl", objParamList) as long?) ?? 0;
                 objStringBuilder.AppendLine("Exit From:GetCourseIdByUrl() method on BLCourseInfo.");
             }
             catch (Exception)

@@ -91,7 +91,6 @@ namespace CylaTec.BusinessLogic
         /// </summary>
         public void DeleteInstructorDetail(long id)
         {
-            // Unlike the list methods, this DataOperation is not disposed in finally here.
             objDataOperation = new DataOperation();
             StringBuilder trace = new StringBuilder();
 
@@ -116,6 +115,7 @@ namespace CylaTec.BusinessLogic
             {
                 LogManager.LogManagerInstanse.WriteTraceLog(trace);
                 trace = null;
+                objDataOperation.Dispose();
             }
         }
         /// <summary>
@@ -201,6 +201,7 @@ namespace CylaTec.BusinessLogic
             {
                 LogManager.LogManagerInstanse.WriteTraceLog(trace);
                 trace = null;
+                objDataOperation.Dispose();
             }
         }
 
@@ -222,7 +223,8 @@ namespace CylaTec.BusinessLogic
                 objParamList.Add(new CommandParameters(DbType.Int64, "@ID", instructor.ID, ParameterDirection.Input, 30));
                 // Tables[0] assumes the procedure always returns a result set. FirstOrDefault
                 // gives null when no row matches, so callers must check for null.
-                instructor = objDataOperation.ExecuteDataSet("usp_get_InstructorInfo", objParamList, null).Tables[0].ToCollection<InstrcutorInfo>().FirstOrDefault();
+                ds = objDataOperation.ExecuteDataSet("usp_get_InstructorInfo", objParamList, null);
+                instructor = ds.Tables[0].ToCollection<InstrcutorInfo>().FirstOrDefault();
 
                 trace.Append("Exit From: GetInstructor() method on BLInstructorInfo.");
             }
@@ -234,6 +236,12 @@ namespace CylaTec.BusinessLogic
             {
                 LogManager.LogManagerInstanse.WriteTraceLog(trace);
                 trace = null;
+                if (ds != null)
+                {
+                    ds.Dispose();
+                }
+
+                objDataOperation.Dispose();
             }
             // The return comes after finally, so the trace is written before the caller sees the
             // result.
@@ -272,6 +280,7 @@ namespace CylaTec.BusinessLogic
             {
                 LogManager.LogManagerInstanse.WriteTraceLog(trace);
                 trace = null;
+                objDataOperation.Dispose();
             }
         }
 
