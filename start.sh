@@ -5,7 +5,7 @@
 set -e
 cd "$(dirname "$0")"
 . ./services.sh
-dotnet build 001_CylaTecControllers/CylaTec.Web.csproj
-start_services .run 001_CylaTecControllers 3307 9000 8080
+dotnet build CylaTec.Web/CylaTec.Web.csproj
+start_services .run CylaTec.Web 3307 9000 8080
 echo "Serving http://127.0.0.1:8080 (Ctrl-C stops it)"
 wait

@@ -5,11 +5,11 @@
 set -e
 cd "$(dirname "$0")"
 . ./services.sh
-dotnet build 001_CylaTecControllers/CylaTec.Web.csproj
+dotnet build CylaTec.Web/CylaTec.Web.csproj
 dotnet build tests/CylaTec.Tests.csproj
 rm -rf .test-run
 mkdir -p .test-run/app
-cp -r 001_CylaTecControllers/{bin,Views,Global.asax,Web.config} .test-run/app/
+cp -r CylaTec.Web/{bin,Views,Global.asax,Web.config} .test-run/app/
 sed -i 's/Port=3307;/Port=3417;/' .test-run/app/Web.config
 start_services .test-run .test-run/app 3417 9417 8417
 export CYLATEC_SITE=http://127.0.0.1:8417
