@@ -23,7 +23,7 @@ namespace CylaTec.Model
                 // Examples: " 4 " gives 4. A null value fails at Trim and gives 0, "" or "abc"
                 // gives 0, and anything beyond the Int32 range gives 0.
                 try { return Convert.ToInt32(StringValue.Trim()); }
-                catch (Exception ex) { return 0; }
+                catch (Exception) { return 0; }
             }
         }
     }
@@ -50,7 +50,7 @@ namespace CylaTec.Model
                     else
                     { return 0; }
                 }
-                catch (Exception ex) { return 0; }
+                catch (Exception) { return 0; }
             }
         }
     }
@@ -78,7 +78,7 @@ namespace CylaTec.Model
                     else
                     { return 0; }
                 }
-                catch (Exception ex) { return 0; }
+                catch (Exception) { return 0; }
             }
         }
     }
