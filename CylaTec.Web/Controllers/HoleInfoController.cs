@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 namespace CylaTec.Controllers
 {
     [HandleError]
-    [CylaTec.Filters.AdminLogin]
+    [AdminLogin]
     public class HoleInfoController : Controller
     {
         private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
@@ -90,9 +90,6 @@ namespace CylaTec.Controllers
         public ActionResult Details(int id, int courseId)
         {
             List<CourseDetail> objCourseDetail = new List<CourseDetail> { };
-            string sAddress = string.Empty;
-            string sCourseName = string.Empty;
-            string sHeaderBgColor = string.Empty;
             try
             {
                 using (BLCourseInfo objBlCourseInfo = new BLCourseInfo())
@@ -100,9 +97,6 @@ namespace CylaTec.Controllers
                     objCourseDetail = objBlCourseInfo.GetCourseDetail(new CourseInfo { ID = courseId });
                     if (objCourseDetail != null && objCourseDetail.Count > 0)
                     {
-                        sAddress = objCourseDetail[0].CourseAddress;
-                        sCourseName = objCourseDetail[0].CourseName;
-                        sHeaderBgColor = objCourseDetail[0].HeaderBgColor;
                         objCourseDetail = objCourseDetail.Where(p => p.HoleID == id).ToList();
                     }
                 }
@@ -162,7 +156,6 @@ namespace CylaTec.Controllers
         /// <returns></returns>
         public ActionResult Create()
         {
-            List<SelectListItem> lstActiveCourses = new List<SelectListItem>(); ;
             try
             {
                 using (BLHoleInfo objBlHoleInfo=new BLHoleInfo())
@@ -327,14 +320,13 @@ namespace CylaTec.Controllers
         {
             try
             {
-                int courseId = id;
                 int par = 0;
                 double longitude = 0;
                 double latitude = 0;
                 string sImageURL = string.Empty;
                 int holeCourseId = 0;
-                int sYardage = 0;
-                int sHandicamp = 0;
+                int yardage = 0;
+                int handicamp = 0;
                 string sTextDesc = string.Empty;
                 string sTargetName = string.Empty;
                 string sTagetLongitude = string.Empty;
@@ -349,7 +341,7 @@ namespace CylaTec.Controllers
 
                 if (!string.IsNullOrEmpty(Request["txtYardage"]))
                 {
-                    sYardage = Convert.ToInt32(Request["txtYardage"]);
+                    yardage = Convert.ToInt32(Request["txtYardage"]);
                 }
 
                 if (!string.IsNullOrEmpty(Request["ddlActiveCourses"]))
@@ -369,7 +361,7 @@ namespace CylaTec.Controllers
 
                 if (Request.Files.Count > 0 && Request.Files[0].ContentLength > 0)
                 {
-                    sImageURL = "Content/hole-images/" + courseId + GetExtension(Request.Files[0], ImageExtensions);
+                    sImageURL = "Content/hole-images/" + id + GetExtension(Request.Files[0], ImageExtensions);
                     Request.Files[0].SaveAs(Server.MapPath("~/" + sImageURL));
                 }
                 else
@@ -379,7 +371,7 @@ namespace CylaTec.Controllers
 
                 if (Request.Files[1].ContentLength > 0)
                 {
-                    sVideoUrl = "Content/hole-videos/" + courseId + GetExtension(Request.Files[1], VideoExtensions);
+                    sVideoUrl = "Content/hole-videos/" + id + GetExtension(Request.Files[1], VideoExtensions);
                     Request.Files[1].SaveAs(Server.MapPath("~/" + sVideoUrl));
                 }
                 else
@@ -389,32 +381,32 @@ namespace CylaTec.Controllers
 
                 if (!string.IsNullOrEmpty(Request["txtTarget"]))
                 {
-                    sTargetName = Convert.ToString(Request["txtTarget"]);
+                    sTargetName = Request["txtTarget"];
                 }
 
                 if (!string.IsNullOrEmpty(Request["txtLongi"]))
                 {
-                    sTagetLongitude = Convert.ToString(Request["txtLongi"]);
+                    sTagetLongitude = Request["txtLongi"];
                 }
 
                 if (!string.IsNullOrEmpty(Request["txtLati"]))
                 {
-                    sTargetLatitude = Convert.ToString(Request["txtLati"]);
+                    sTargetLatitude = Request["txtLati"];
                 }
 
                 if (!string.IsNullOrEmpty(Request["txtTargetId"]))
                 {
-                    sTargetId = Convert.ToString(Request["txtTargetId"]);
+                    sTargetId = Request["txtTargetId"];
                 }
 
                 if (!string.IsNullOrEmpty(Request["txtHandicamp"]))
                 {
-                    sHandicamp = Convert.ToInt32(Request["txtHandicamp"]);
+                    handicamp = Convert.ToInt32(Request["txtHandicamp"]);
                 }
 
                 if (!string.IsNullOrEmpty(Request["txtTextDesc"]))
                 {
-                    sTextDesc = Convert.ToString(Request["txtTextDesc"]);
+                    sTextDesc = Request["txtTextDesc"];
                 }
 
                 long lLoggedUserId = ((AdminInfo)Session["LoggedUser"]).ID;
@@ -423,7 +415,7 @@ namespace CylaTec.Controllers
                     objBlHoleInfo.UpdateHoleInfo(new UpdateHole
                     {
                         CourseId = holeCourseId,
-                        HoleId = courseId,
+                        HoleId = id,
                         ImageUrl = sImageURL,
                         Latitude = latitude,
                         Longitude = longitude,
@@ -433,8 +425,8 @@ namespace CylaTec.Controllers
                         TargetLatitude = sTargetLatitude,
                         TargetLongitude = sTagetLongitude,
                         TargetNames = sTargetName,
-                        Yardage = sYardage,
-                        Handicamp = sHandicamp,
+                        Yardage = yardage,
+                        Handicamp = handicamp,
                         TextDesc = sTextDesc,
                         VideoUrl = sVideoUrl
                     });
@@ -442,7 +434,7 @@ namespace CylaTec.Controllers
 
                 // Jump to success page
                 TempData["Success"] = "Hole info updated successfully.";
-                return Redirect("~/HoleInfo/Edit?id=" + id + "&courseId=" + holeCourseId + "");
+                return Redirect("~/HoleInfo/Edit?id=" + id + "&courseId=" + holeCourseId);
             }
             catch (Exception ex)
             {

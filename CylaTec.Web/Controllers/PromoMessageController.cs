@@ -11,7 +11,7 @@ using CylaTec.Filters;
 namespace CylaTec.Controllers
 {
     [AdminLogin]
-    [System.Web.Mvc.HandleError]
+    [HandleError]
     public class PromoMessageController : Controller
     {
         public ActionResult Index()
@@ -106,7 +106,7 @@ namespace CylaTec.Controllers
         {
             try
             {
-                var userId = (((CylaTec.Model.AdminInfo)(Session["LoggedUser"]))).ID;
+                var userId = ((AdminInfo)Session["LoggedUser"]).ID;
                 using (var obj = new BLPromoMessage())
                 {
                     modelData.RawHtml = Server.UrlDecode(modelData.RawHtml);
@@ -145,7 +145,7 @@ namespace CylaTec.Controllers
         {
             try
             {
-                var userId = (((CylaTec.Model.AdminInfo)(Session["LoggedUser"]))).ID;
+                var userId = ((AdminInfo)Session["LoggedUser"]).ID;
                 using (var obj = new BLPromoMessage())
                 {
                     modelData.RawHtml = Server.UrlDecode(modelData.RawHtml);
