@@ -18,9 +18,9 @@ namespace CylaTec.Controllers
         public ActionResult Index()
         {
             var courses = new List<CourseInfo>();
-            using (BLAdminInfo objBLCourseInfo = new BLAdminInfo())
+            using (BLAdminInfo objBLAdminInfo = new BLAdminInfo())
             {
-                courses = objBLCourseInfo.GetCoursesPageByPage(1);
+                courses = objBLAdminInfo.GetCoursesPageByPage(1);
             }
 
             ViewBag.TotalItems = (courses.Where(p => p.SNo == 0).FirstOrDefault().TotalPages) * Constants.PageSize;
@@ -30,12 +30,11 @@ namespace CylaTec.Controllers
         public ActionResult SearchResult(string searchTerm, int pageNo = 1)
         {
             var courses = new List<CourseInfo>();
-            using (BLAdminInfo objBLCourseInfo = new BLAdminInfo())
+            using (BLAdminInfo objBLAdminInfo = new BLAdminInfo())
             {
-                courses = objBLCourseInfo.GetCourseSearchResult(searchTerm, pageNo);
+                courses = objBLAdminInfo.GetCourseSearchResult(searchTerm, pageNo);
             }
-            long totalPages = 0;
-            totalPages = courses.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
+            long totalPages = courses.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
             ViewBag.TotalPages = totalPages * Constants.PageSize;
             return PartialView("_PartialSeacrhResultCourse", courses.TakeWhile(p => p.SNo != 0).ToList());
         }
@@ -46,9 +45,9 @@ namespace CylaTec.Controllers
                 return RedirectToAction("Index");
 
             var courses = new List<CourseInfo>();
-            using (BLAdminInfo objBLCourseInfo = new BLAdminInfo())
+            using (BLAdminInfo objBLAdminInfo = new BLAdminInfo())
             {
-                courses = objBLCourseInfo.GetCoursesPageByPage(pageno);
+                courses = objBLAdminInfo.GetCoursesPageByPage(pageno);
             }
             return PartialView("_PartialSeacrhResultCourse", courses.TakeWhile(p => p.SNo != 0));
         }
@@ -75,7 +74,7 @@ namespace CylaTec.Controllers
                     CourseAddress = objCourse.Address,
                     CourseCreatedOn = objCourse.CreatedOn,
                     CourseName = objCourse.Name,
-                    CourseStatus = (short)objCourse.Status_ID,
+                    CourseStatus = objCourse.Status_ID,
                     HeaderBgColor = objCourse.HeaderColor,
                     HoleCount = objCourse.HoleCount
                 } };

@@ -201,9 +201,9 @@ namespace CylaTec.Controllers
         {
             try
             {
-                using (BLFoodBeverage _Order = new BLFoodBeverage())
+                using (BLFoodBeverage _BLOrder = new BLFoodBeverage())
                 {
-                    _Order.DeleteFoodAndBeverageOrder(id);
+                    _BLOrder.DeleteFoodAndBeverageOrder(id);
                 }
                 return Content("Food order deleted successfully !");
             }

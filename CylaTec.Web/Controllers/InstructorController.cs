@@ -28,8 +28,7 @@ namespace CylaTec.Controllers
                 list = blInstructorInfo.GetInstrcutorsPageByPage(1);
             }
 
-            long totalPages = 0;
-            totalPages = list.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
+            long totalPages = list.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
             ViewBag.TotalItems = totalPages * Constants.PageSize;
             return View(list.TakeWhile(p => p.SNo != 0).ToList());
         }
@@ -65,8 +64,7 @@ namespace CylaTec.Controllers
 
             if (!string.IsNullOrEmpty(source)) //This is send when for the first page
             {
-                long totalPages = 0;
-                totalPages = list.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
+                long totalPages = list.Where(p => p.SNo == 0).FirstOrDefault().TotalPages;
                 ViewBag.TotalItems = totalPages * Constants.PageSize;
             }
 
@@ -89,9 +87,9 @@ namespace CylaTec.Controllers
 
         public ActionResult Create()
         {
-            using (BLHoleInfo objBLCourseInfo = new BLHoleInfo())
+            using (BLHoleInfo objBLHoleInfo = new BLHoleInfo())
             {
-                ViewBag.DdlData = objBLCourseInfo.GetActiveCourses();
+                ViewBag.DdlData = objBLHoleInfo.GetActiveCourses();
             }
             return View();
         }
@@ -127,9 +125,9 @@ namespace CylaTec.Controllers
         public ActionResult Edit(long id)
         {
             InstrcutorInfo modelData = new InstrcutorInfo();
-            using (BLHoleInfo objBLCourseInfo = new BLHoleInfo())
+            using (BLHoleInfo objBLHoleInfo = new BLHoleInfo())
             {
-                ViewBag.DdlData = objBLCourseInfo.GetActiveCourses();
+                ViewBag.DdlData = objBLHoleInfo.GetActiveCourses();
             }
             using (BLInstructorInfo blInstructorInfo = new BLInstructorInfo())
             {
